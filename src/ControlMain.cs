@@ -11,7 +11,15 @@ public class ControlMain : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		// The menu's control choice: 1 steer, 2 tilt, 3 touch. Any other value leaves the
+		// controller as it is.
+		if (MainMenu.controlNo == 1) {
+			steer ();
+		} else if (MainMenu.controlNo == 2) {
+			Tilt ();
+		} else if (MainMenu.controlNo == 3) {
+			touch ();
+		}
 	}
 	
 	// Update is called once per frame

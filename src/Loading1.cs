@@ -22,6 +22,10 @@ public class Loading1 : MonoBehaviour {
 		loadImg.fillAmount += 0.0062f*Time.timeScale;
 		img.transform.Rotate (0, 0, 2);
 		myText.text = (loadImg.fillAmount * 100).ToString("00") + "%";
+		// A full bar opens the main menu.
+		if (loadImg.fillAmount >= 1) {
+			Application.LoadLevel (1);
+		}
 
 	}
 }
