@@ -50,7 +50,7 @@ namespace UnityEngine {
 			if (was == activeInHierarchy || Host.building) return;
 			foreach (GameObject go in Host.Lit (this).ToList ()) {
 				if (value) Host.Wake (go);
-				else foreach (Component c in go.components.ToList ()) if (Host.On (c)) Host.Send (c, "OnDisable");
+				else Host.Sleep (go);
 			}
 		}
 
@@ -228,6 +228,10 @@ namespace UnityEngine {
 			}
 		}
 
+		internal static void Sleep (GameObject go) {
+			foreach (Component c in go.GetComponents<Component> ()) if (On (c)) Send (c, "OnDisable");
+		}
+
 		internal static bool Send (Component c, string message, params object[] args) {
 			MethodInfo method = c.GetType ().GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 				.FirstOrDefault (m => m.Name == message && m.GetParameters ().Length <= args.Length);
@@ -276,8 +280,7 @@ namespace UnityEngine {
 		/// the new ones, which then get Awake and OnEnable.
 		/// </summary>
 		static void Load (int index) {
-			foreach (GameObject go in Live.ToList ())
-				foreach (Component c in go.GetComponents<Component> ()) if (On (c)) Send (c, "OnDisable");
+			foreach (GameObject go in Live.ToList ()) Sleep (go);
 			roots.Clear ();
 			routines.Clear ();
 			next = -1;
