@@ -15,6 +15,7 @@ public class ChangeLane : MonoBehaviour {
 	void Start () {
 		center = false;
 		PR = Player;
+		temp = Player;
 		PR.position = Player.position;
 	}
 

@@ -373,6 +373,16 @@ public class Jobs {
 	}
 
 	[Fact]
+	public void LanePresetBeforeAnyPressHoldsStill () {
+		Level (1);
+		Of<ChangeLane> ("Lanes").left = true;
+		float z = Get ("Player").transform.position.z;
+		Run ("wait 1", "click Lanes RightBtn");
+		Assert.Equal (0, Count ("NullReferenceException"));
+		Assert.Equal (z - 3, Get ("Player").transform.position.z);
+	}
+
+	[Fact]
 	public void CamerasTakeTurns () {
 		Level (1);
 		Run ("click Cameras ChangeCam");
