@@ -23,13 +23,13 @@ public class LevelLockImages : MonoBehaviour {
 	
 	/// <summary>
 	/// levels[0] is level 2, and level 1 is never locked. With no saved value, GetInt returns 0 and
-	/// nothing unlocks.
+	/// nothing unlocks. After the last level the count runs past the array, which ends the loop.
 	/// </summary>
 	void unlock(int num){
 		
 		
 		
-		for(int i=2; i<=num; i++){
+		for(int i=2; i<=num && i-2<levels.Length; i++){
 			
 			levels[i-2].GetComponent<Button>().interactable = true;
 			
