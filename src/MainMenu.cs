@@ -93,9 +93,9 @@ public class MainMenu : MonoBehaviour {
 	void Update () {
 		
 		
-		// Escape opens the quit panel (child 4) only while the main panel is active. GetKey is
-		// true every frame the key is held, so the click sound restarts each frame.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// Escape opens the quit panel (child 4) only while the main panel is active, once a
+		// press: GetKeyDown is true only in the frame the key goes down.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			
 			if (transform.GetChild (1).gameObject.activeInHierarchy) {
 				

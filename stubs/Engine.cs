@@ -119,7 +119,7 @@ namespace UnityEngine {
 
 	public static class Input {
 		public static Vector3 acceleration;
-		public static bool GetKey (KeyCode key) => Host.held == key;
+		public static bool GetKeyDown (KeyCode key) => Host.down == key;
 	}
 
 	public static class Application {
@@ -142,9 +142,9 @@ namespace UnityEngine {
 		public static bool quit;
 		internal static int level, next = -1, frames;
 		internal static AsyncOperation pending;
-		internal static KeyCode? held;
+		internal static KeyCode? down;
 		internal static bool building;
-		static KeyCode? hold;
+		static KeyCode? hold, last;
 		static double time;
 		static Action[] scenes;
 		static readonly List<Routine> routines = new List<Routine> ();
@@ -168,7 +168,7 @@ namespace UnityEngine {
 			AudioListener.volume = 1;
 			AudioListener.pause = false;
 			quit = false;
-			hold = null;
+			hold = last = null;
 			Load (0);
 		}
 
@@ -176,7 +176,8 @@ namespace UnityEngine {
 
 		public static void Frame () {
 			frames++;
-			held = hold;
+			down = hold == last ? null : hold;
+			last = hold;
 			hold = null;
 			Time.deltaTime = Time.timeScale / 60f;
 			time += Time.deltaTime;
@@ -193,7 +194,7 @@ namespace UnityEngine {
 			foreach (Component c in Live.SelectMany (go => go.GetComponents<Component> ()).ToList ())
 				if (c.started && On (c) && c.gameObject.activeInHierarchy) Send (c, "Update");
 			foreach (Routine r in routines.ToList ()) if (routines.Contains (r) && r.ready ()) Step (r);
-			held = null;
+			down = null;
 		}
 
 		/// <summary>
