@@ -146,9 +146,9 @@ public class PlayerScript : MonoBehaviour {
 		}
 	}
 
-	void OnCollisionEnter(Collision lol){
+	void OnCollisionEnter(Collision col){
 		
-		if (lol.gameObject.CompareTag ("stone")) {
+		if (col.gameObject.CompareTag ("stone")) {
 
 			levelFailReason.text = "you hitted the Stone.";
 			Time.timeScale = 0;
