@@ -60,8 +60,7 @@ public class PlayerScript : MonoBehaviour {
 			
 			col.gameObject.SetActive (false);
 			
-			// Pow(1.2, 0) is 1, so each coin adds exactly 10.
-			coins += 10f * Mathf.Pow (1.2f, 0);
+			coins += 10f;
 			
 		} 
 		

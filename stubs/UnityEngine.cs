@@ -58,10 +58,6 @@ namespace UnityEngine {
 		public override string ToString () => $"RGBA({r}, {g}, {b}, {a})";
 	}
 
-	public static class Mathf {
-		public static float Pow (float f, float p) => (float) Math.Pow (f, p);
-	}
-
 	public static class AudioListener {
 		public static float volume = 1;
 		public static bool pause;
