@@ -4,7 +4,7 @@ public class ChangeLane : MonoBehaviour {
 
 	public Transform Player;
 	private Transform PR;
-	private Transform temp;
+	private Transform target;
 	/// <summary>
 	/// After any button press exactly one of these flags is true. All false, the state Start leaves
 	/// unless left or right is preset, means no lane is chosen yet.
@@ -15,7 +15,7 @@ public class ChangeLane : MonoBehaviour {
 	void Start () {
 		center = false;
 		PR = Player;
-		temp = Player;
+		target = Player;
 		PR.position = Player.position;
 	}
 
@@ -27,11 +27,11 @@ public class ChangeLane : MonoBehaviour {
 	void changeLanePlayer(){
 		// With no flag set, nothing moves here.
 		if (center) {
-			Player.position = Vector3.Lerp(Player.position, temp.position, 0.00002f);
+			Player.position = Vector3.Lerp(Player.position, target.position, 0.00002f);
 		} else if(left){
-			Player.position = Vector3.Lerp(Player.position, temp.position, 0.00002f);
+			Player.position = Vector3.Lerp(Player.position, target.position, 0.00002f);
 		} else if(right){
-			Player.position = Vector3.Lerp(Player.position, temp.position, 0.00002f);
+			Player.position = Vector3.Lerp(Player.position, target.position, 0.00002f);
 		}				
 	}
 
@@ -44,20 +44,20 @@ public class ChangeLane : MonoBehaviour {
 			center = true;
 			left = false;
 			right = false;
-			temp = Player;
-			temp.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z + 3f);
+			target = Player;
+			target.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z + 3f);
 		} else  if(center){
 			center = false;
 			left = true;
 			right = false;
-			temp = Player;
-			temp.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z + 3f);
+			target = Player;
+			target.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z + 3f);
 		} else if(!left){
 			center = false;
 			left = true;
 			right = false;
-			temp = Player;
-			temp.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z + 3f);
+			target = Player;
+			target.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z + 3f);
 		}
 	}
 	public void RightBtn(){
@@ -65,20 +65,20 @@ public class ChangeLane : MonoBehaviour {
 			center = true;
 			left = false;
 			right = false;
-			temp = Player;
-			temp.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z - 3f);
+			target = Player;
+			target.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z - 3f);
 		} else if(center){
 			center = false;
 			left = false;
 			right = true;
-			temp = Player;
-			temp.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z - 3f);
+			target = Player;
+			target.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z - 3f);
 		} else if(!right){
 			center = false;
 			left = false;
 			right = true;
-			temp = Player;
-			temp.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z - 3f);
+			target = Player;
+			target.position = new Vector3 (Player.position.x, Player.position.y, Player.position.z - 3f);
 		}
 	}
 }
