@@ -11,11 +11,11 @@ using Xunit;
 /// <summary>
 /// Each test boots a new run as play/ does and drives it with play/'s commands.
 /// </summary>
-public class Jobs {
+public class GameTests {
 
 	readonly StringWriter output = new StringWriter ();
 
-	public Jobs () {
+	public GameTests () {
 		Console.SetOut (output);
 		Game.Boot ();
 	}
